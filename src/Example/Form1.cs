@@ -401,7 +401,8 @@ namespace Example
             // Each SelectedIndex assignment here raises that combo's SelectedIndexChanged handler,
             // so these lines also push the defaults into the control. The defaults are 110 baud, 7
             // data bits, no flow control, no parity and 1 stop bit. ComboPort has no such handler.
-            ComboPort.SelectedIndex = 0;
+            if (ComboPort.Items.Count > 0)
+                ComboPort.SelectedIndex = 0;
 			ComboBaudrate.SelectedIndex = 0;
 			ComboDatabits.SelectedIndex = 2;
             ComboFC.SelectedIndex = 2;
@@ -449,7 +450,7 @@ namespace Example
 				int _indexItem = ComboStopbits.SelectedIndex;
 				switch(_indexItem){
 				case 0: sInit+="1"; break;
-				case 1:	sInit+="1,5"; break;
+				case 1:	sInit+="1.5"; break;
 				case 2: sInit+="2"; break;
 				}
                 switch (ComboFC.SelectedIndex)

@@ -191,7 +191,7 @@ namespace SerialPortAx
         /// <summary>
         /// Stop processing data if there is a communication error.
         /// </summary>
-        public const int SERIAL_ERROR_ABORT = 0x8000000;
+        public const int SERIAL_ERROR_ABORT = unchecked((int)0x80000000);
 
         /// <summary>
         /// Use hardware handshake via XonChar and XoffChar.
@@ -425,6 +425,6 @@ namespace SerialPortAx
         /// <summary>
         /// 110 baudrate.
         /// </summary>
-        public int SP_CBR_110 = 110;
+        public const int SP_CBR_110 = 110;
     }
 }

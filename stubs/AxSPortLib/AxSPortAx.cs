@@ -209,22 +209,20 @@ namespace AxSPortLib
 			set { flowReplace = value; Apply(); }
 		}
 
-		// "baud,parity,databits,stopbits[,x|,p]"; the stop field may be "1,5".
+		// "baud,parity,databits,stopbits[,x|,p]"; the stop field is 1, 1.5 or 2.
 		public void InitString(string init)
 		{
 			string[] _fields = init.Split(',');
 			baud = Convert.ToInt32(_fields[0]);
 			parity = (byte)"NOEMS".IndexOf(_fields[1]);
 			databits = Convert.ToByte(_fields[2]);
-			int _flow = 4;
-			if (_fields.Length > 4 && _fields[4] == "5")
+			switch (_fields[3])
 			{
-				stopBits = Constants.SP_ONE5STOPBITS;
-				_flow = 5;
+			case "1.5": stopBits = Constants.SP_ONE5STOPBITS; break;
+			case "2": stopBits = Constants.SP_TWOSTOPBITS; break;
+			default: stopBits = Constants.SP_ONESTOPBIT; break;
 			}
-			else
-				stopBits = _fields[3] == "2" ? (byte)Constants.SP_TWOSTOPBITS : (byte)Constants.SP_ONESTOPBIT;
-			switch (_fields.Length > _flow ? _fields[_flow] : "")
+			switch (_fields.Length > 4 ? _fields[4] : "")
 			{
 			case "x":
 				handShake = Constants.SERIAL_DTR_CONTROL;

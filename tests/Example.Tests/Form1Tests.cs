@@ -144,6 +144,15 @@ namespace Example.Tests
 			CollectionAssert.AreEqual(new object[] { "ttyA", "ttyB" }, Find<ComboBox>("ComboPort").Items);
 			Click("btnOpen");
 			AssertLine(110, 0, 0, 7, 0, 0);
+
+			// With no ports at all the window still loads, with the same defaults.
+			Environment.SetEnvironmentVariable("SERIAL_PORTS", Path.Combine(dir, "none"));
+			using (Form1 _bare = new Form1())
+			{
+				_bare.Show();
+				Assert.AreEqual(0, ((ComboBox)_bare.Controls.Find("ComboPort", true)[0]).Items.Count);
+				Assert.AreEqual("110", _bare.Controls.Find("ComboBaudrate", true)[0].Text);
+			}
 		}
 
 		[Test]
@@ -157,7 +166,7 @@ namespace Example.Tests
 			Click("btnOpen");
 			AssertLine(9600, CSTOPB | CRTSCTS, 0, 8, 2, 2);
 
-			// Changed while open, then sent again in the init string "9600,M,8,1,5,x".
+			// Changed while open, then sent again in the init string "9600,M,8,1.5,x".
 			Find<ComboBox>("ComboParity").SelectedItem = "Mark";
 			Find<ComboBox>("ComboStopbits").SelectedItem = "1,5 stop";
 			Find<ComboBox>("ComboFC").SelectedItem = "Xon\\Xoff";
