@@ -159,7 +159,7 @@ namespace Example
             this.btnOpen.Size = new System.Drawing.Size(73, 54);
             this.btnOpen.TabIndex = 10;
             this.btnOpen.Text = "Open";
-            this.btnOpen.Click += new System.EventHandler(this.button1_Click);
+            this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
             // 
             // ComboBaudrate
             // 
@@ -418,7 +418,7 @@ namespace Example
 			  ListLog.Items.Add(System.DateTime.Now.ToString("T")+" - "+message);
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnOpen_Click(object sender, System.EventArgs e)
 		{
 			if (axSPortAx1.IsOpened)
 			{
@@ -530,13 +530,13 @@ namespace Example
 			
 			// The buffer is sized to the count the event reports and is filled starting from its
 			// first element.
-			byte[] _mas = new byte[e.lCount];
-			axSPortAx1.Read(out _mas[0], out e.lCount);
+			byte[] _buffer = new byte[e.lCount];
+			axSPortAx1.Read(out _buffer[0], out e.lCount);
 
 			// Data is read even when echo is disabled, so it is still taken from the port.
 			// Encoding.ASCII shows bytes above 0x7F as '?'.
 			if (!checkTerminal.Checked)
-				textBox2.AppendText(System.Text.Encoding.ASCII.GetString(_mas));
+				textBox2.AppendText(System.Text.Encoding.ASCII.GetString(_buffer));
 		}
 
 		private void axSPortAx1_OnBreak(object sender, System.EventArgs e)
