@@ -447,8 +447,7 @@ namespace Example
 				sInit+=",";
 				sInit+=ComboDatabits.Text;
 				sInit+=",";
-				int _indexItem = ComboStopbits.SelectedIndex;
-				switch(_indexItem){
+				switch(ComboStopbits.SelectedIndex){
 				case 0: sInit+="1"; break;
 				case 1:	sInit+="1.5"; break;
 				case 2: sInit+="2"; break;
