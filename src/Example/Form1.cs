@@ -4,6 +4,7 @@ using System.Text;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AxSPortLib;
+using SerialPortAx;
 
 namespace Example
 {
@@ -501,23 +502,20 @@ namespace Example
 		{
 			switch(ComboFC.SelectedIndex)
 			{
-			// HandShake 1 is SERIAL_DTR_CONTROL. FlowReplace 67 = 0x40 + 0x2 + 0x1, which is
-			// SERIAL_RTS_CONTROL, SERIAL_AUTO_RECEIVE and SERIAL_AUTO_TRANSMIT.
+			// Xon\Xoff
 			case 0: 
-				axSPortAx1.HandShake=1;
-				axSPortAx1.FlowReplace = 67;
+				axSPortAx1.HandShake=Constants.SERIAL_DTR_CONTROL;
+				axSPortAx1.FlowReplace = Constants.SERIAL_RTS_CONTROL | Constants.SERIAL_AUTO_RECEIVE | Constants.SERIAL_AUTO_TRANSMIT;
 				break;
-			// HandShake 26 = 0x10 + 0x8 + 0x2, the DSR, CTS and DTR handshake bits. FlowReplace
-			// 128 = 0x80 is SERIAL_RTS_HANDSHAKE.
+			// Hardware
 			case 1:
-				axSPortAx1.HandShake=26;
-				axSPortAx1.FlowReplace = 128;
+				axSPortAx1.HandShake=Constants.SERIAL_DSR_HANDSHAKE | Constants.SERIAL_CTS_HANDSHAKE | Constants.SERIAL_DTR_HANDSHAKE;
+				axSPortAx1.FlowReplace = Constants.SERIAL_RTS_HANDSHAKE;
 				break;
-			// Only SERIAL_DTR_CONTROL (1) and SERIAL_RTS_CONTROL (64) are set, with no handshake
-			// or auto bits.
+			// None
 			case 2:
-				axSPortAx1.HandShake=1;
-				axSPortAx1.FlowReplace = 64;
+				axSPortAx1.HandShake=Constants.SERIAL_DTR_CONTROL;
+				axSPortAx1.FlowReplace = Constants.SERIAL_RTS_CONTROL;
 				break;
 			}
 			
